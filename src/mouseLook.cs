@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class mouseLook : MonoBehaviour
+{
+
+    private float mouseX, mouseY, xRotation;
+    public float mouseSensitivity;
+    public Transform player;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Locks the cursor to the screen centre so mouse motion only turns the view.
+        Cursor.lockState = CursorLockMode.Locked;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Names are swapped: mouseX holds vertical input for pitch, mouseY holds horizontal input
+        // for body yaw.
+        mouseX = Input.GetAxis("Mouse Y") * mouseSensitivity * Time.deltaTime;
+        mouseY = Input.GetAxis("Mouse X") * mouseSensitivity * Time.deltaTime;
+
+        xRotation -= mouseX;
+        // Clamped to straight up or down so the view cannot flip over.
+        xRotation = Mathf.Clamp(xRotation, -90f, 90f);
+
+        transform.localRotation = Quaternion.Euler(xRotation, 0f, -0f);
+        // Yaw turns the player body, so movement direction follows the view.
+        player.Rotate(Vector3.up * mouseY);
+
+    }
+}

@@ -19,29 +19,20 @@ public class footsteps : MonoBehaviour
         // A movement block silences both sources regardless of keys.
         if(!playerMovement.movementBlock)
         {
-            if(Input.GetKey(KeyCode.LeftShift))
+            // With sprint blocked, Shift falls through to plain walking.
+            if(Input.GetKey(KeyCode.LeftShift) && !playerMovement.SprintBlock)
             {
-                // With sprint blocked, holding Shift still plays the walk sound, even with no
-                // direction key held.
-                if(!playerMovement.SprintBlock)
+                // Sprint sound plays only while a direction key is held as well.
+                if(Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.D))
                 {
-                    // Sprint sound plays only while a direction key is held as well.
-                    if(Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.D))
-                    {
-                        // Pause and UnPause let each looped source resume where it stopped instead
-                        // of restarting.
-                        walk.Pause();
-                        sprint.UnPause();
-                    }
-                    else
-                    {
-                        walk.Pause();
-                        sprint.Pause();
-                    }
+                    // Pause and UnPause let each looped source resume where it stopped instead
+                    // of restarting.
+                    walk.Pause();
+                    sprint.UnPause();
                 }
                 else
                 {
-                    walk.UnPause();
+                    walk.Pause();
                     sprint.Pause();
                 }
                 

@@ -29,9 +29,9 @@ public class playerMovement : MonoBehaviour
 
         Vector3 move = transform.right * x + transform.forward * z;
 
-        if(flowerGrab.flowersCollected == 8)
+        if(flowerGrab.flowersCollected == 8 || movementBlock)
         {
-            // At eight flowers the per-flower bonus ends: speed 3 walk, 5.5 sprint.
+            // At eight flowers, or while blocked, the per-flower bonus ends: speed 3 walk, 5.5 sprint.
             speedCombined = speed + 0;
         }
         else

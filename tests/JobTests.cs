@@ -110,6 +110,7 @@ public class JobTests
     [Fact]
     public void MouseLooksAndTurnsThePlayer()
     {
+        Cursor.lockState = CursorLockMode.None;
         Play("Part1", "mouse 90 0", "mouse 0 30");
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
         Assert.Equal(1, Program.player.forward.x, 2);
@@ -242,8 +243,9 @@ public class JobTests
     {
         string log = Play("Part2", "hold W 3", "press E", "wait 12.5");
         Assert.DoesNotContain("dance1", log);
-        log = Type("wait 3");
-        Assert.Matches("(?s)Forest stops.*Chaser animates dance1.*Black screen shown.*Music stops.*scene Part2", log);
+        Assert.Matches("(?s)Forest stops.*Chaser animates dance1", Type("wait 1"));
+        Assert.True(playerMovement.movementBlock);
+        Assert.Matches("(?s)Black screen shown.*Music stops.*scene Part2", Type("wait 2"));
     }
 
     [Fact]
@@ -254,7 +256,8 @@ public class JobTests
         Assert.False(playerMovement.SprintBlock);
         flowerGrab.flowersCollected = 8;
         Assert.Contains("Forest stops", Type("wait 3.9"));
-        string log = Type("wait 2.5");
-        Assert.Matches("(?s)Dancer shown.*Dancer animates dance1.*Black screen shown.*scene End", log);
+        Assert.Matches("(?s)Dancer shown.*Dancer animates dance1", Type("wait 0.2"));
+        Assert.True(playerMovement.movementBlock);
+        Assert.Matches("(?s)Black screen shown.*scene End", Type("wait 2.3"));
     }
 }

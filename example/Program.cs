@@ -1,6 +1,7 @@
 // The start: it plays the host's part on the engine stand-in. It builds each scene's objects in code
 // with their fields set as the inspector would, reads typed commands and runs frames.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -90,8 +91,16 @@ public static class Program
 
     private static KeyCode[] Keys(string names)
     {
-        KeyCode[] keys = names.Split('+').Select(n => Enum.TryParse(n, true, out KeyCode key) && Enum.IsDefined(key) ? key : (KeyCode)(-1)).ToArray();
-        return keys.All(Enum.IsDefined) ? keys : null;
+        List<KeyCode> keys = new List<KeyCode>();
+        foreach(string name in names.Split('+'))
+        {
+            if(!Enum.TryParse(name, true, out KeyCode key) || !Enum.IsDefined(key))
+            {
+                return null;
+            }
+            keys.Add(key);
+        }
+        return keys.ToArray();
     }
 
     private static bool Number(string word, out float value)

@@ -17,18 +17,16 @@ public class mouseLook : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Names are swapped: mouseX holds vertical input for pitch, mouseY holds horizontal input
-        // for body yaw.
-        mouseX = Input.GetAxis("Mouse Y") * mouseSensitivity * Time.deltaTime;
-        mouseY = Input.GetAxis("Mouse X") * mouseSensitivity * Time.deltaTime;
+        mouseX = Input.GetAxis("Mouse X") * mouseSensitivity * Time.deltaTime;
+        mouseY = Input.GetAxis("Mouse Y") * mouseSensitivity * Time.deltaTime;
 
-        xRotation -= mouseX;
+        xRotation -= mouseY;
         // Clamped to straight up or down so the view cannot flip over.
         xRotation = Mathf.Clamp(xRotation, -90f, 90f);
 
         transform.localRotation = Quaternion.Euler(xRotation, 0f, -0f);
         // Yaw turns the player body, so movement direction follows the view.
-        player.Rotate(Vector3.up * mouseY);
+        player.Rotate(Vector3.up * mouseX);
 
     }
 }

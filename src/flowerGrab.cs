@@ -29,7 +29,7 @@ public class flowerGrab : MonoBehaviour
     void Update()
     {
         // Rewritten every frame by each flower instance.
-        collectedFlowers.text = "" + flowersCollected.ToString() + "/8 Flowersss!!!";
+        collectedFlowers.text = flowersCollected + "/8 Flowersss!!!";
 
         if(interact)
         {

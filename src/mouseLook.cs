@@ -24,7 +24,7 @@ public class mouseLook : MonoBehaviour
         // Clamped to straight up or down so the view cannot flip over.
         xRotation = Mathf.Clamp(xRotation, -90f, 90f);
 
-        transform.localRotation = Quaternion.Euler(xRotation, 0f, -0f);
+        transform.localRotation = Quaternion.Euler(xRotation, 0f, 0f);
         // Yaw turns the player body, so movement direction follows the view.
         player.Rotate(Vector3.up * mouseX);
 

@@ -32,7 +32,7 @@ public class playerMovement : MonoBehaviour
         if(flowerGrab.flowersCollected == 8 || movementBlock)
         {
             // At eight flowers, or while blocked, the per-flower bonus ends: speed 3 walk, 5.5 sprint.
-            speedCombined = speed + 0;
+            speedCombined = speed;
         }
         else
         {

@@ -26,7 +26,7 @@ public class quitGame : MonoBehaviour
         if(Input.GetKey(KeyCode.Escape))
         {
             // Counts how long Escape is held; one second quits.
-            escapeTime += 1 * Time.deltaTime;
+            escapeTime += Time.deltaTime;
         }
 
         if(Input.GetKeyUp(KeyCode.Escape))
